@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PlayerRootControl : MonoBehaviour {
+
+	void Start () {}
+	void Update() {}
+
+}
