@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UnityEngine.Rendering;
 using UnityStandardAssets.ImageEffects;
 
 [RequireComponent (typeof (Camera))]

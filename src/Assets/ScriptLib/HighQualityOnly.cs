@@ -14,7 +14,7 @@ public class HighQualityOnly : MonoBehaviour
 			component = GetComponent<Behaviour>();
 		}
 
-		GameSettings.Handlers+= new SettingsEventHandler(onSettingChange);
+		GameSettings.Handlers+= new GameSettings.SettingsEventHandler(onSettingChange);
 	}
 
 	void Start(){
@@ -24,10 +24,10 @@ public class HighQualityOnly : MonoBehaviour
 	void onSettingChange (SETTING_EVENT e)
 	{
 		switch (e){
-		case SETTING_EVENT.QUALITY_HIGH:
+		case SETTING_EVENT.HIGH_GRAPHICS_QUALITY:
 			set(true);
 			break;
-		case SETTING_EVENT.QUALITY_LOW:
+		case SETTING_EVENT.LOW_GRAPHICS_QUALITY:
 			set(false);
 			break;
 		}

@@ -308,3 +308,16 @@ public class GameSettings : MonoBehaviour
         return false;
     }
 }
+
+public enum BOOL3
+{
+    NO = -1,
+    DEFAULT = 0,
+    YES = 1
+}
+
+public enum SETTING_EVENT
+{
+    HIGH_GRAPHICS_QUALITY,
+    LOW_GRAPHICS_QUALITY
+}
