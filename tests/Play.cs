@@ -64,7 +64,7 @@ public abstract class Play : IDisposable
     protected void Look(Vector3 at)
     {
         Vector3 d = at - Camera.main.transform.position;
-        float turned = GameObject.Find("UnityAxis").transform.eulerAngles.y;
+        float turned = Camera.main.transform.eulerAngles.y - yaw;
         Head((float)(-Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * 180 / Math.PI), (float)(Math.Atan2(d.x, d.z) * 180 / Math.PI) - turned);
     }
 
@@ -74,11 +74,15 @@ public abstract class Play : IDisposable
         Run("wait " + seconds);
     }
 
-    /* stares at the menu item of that title until it triggers */
+    /* stares at the menu item of that title until it triggers, then looks above the menu */
     protected void Choose(string title)
     {
         Look(Item(title).transform.position);
-        Run("wait 1.3");
+        int mark = Mark;
+        for (int i = 0; i < 60 && !Since(mark).Contains("menu:" + title); i++)
+            Run("wait 0.05");
+        Head(-20, yaw);
+        Run("wait 0.1");
     }
 
     protected static WEMenuTrigger Item(string title)
