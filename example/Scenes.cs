@@ -82,7 +82,6 @@ public static class Scenes
         controller.AddComponent<Controller>();
         controller.AddComponent<TDefault>();
         Make("UnityAxis", controller.transform).AddComponent<UnityControl>();
-        Make("CardboardAxis", controller.transform).AddComponent<CardboardControl>();
         var player = Make("Player");
         player.AddComponent<FPSInputControllerGW>();
         player.AddComponent<PlayerControl>();
@@ -129,6 +128,8 @@ public static class Scenes
         var clouds = Make("Clouds", null, 0, 60, 0);
         clouds.AddComponent<Animator>();
         clouds.AddComponent<HighQualityOnly>();
+        /* the head is read after the other scripts' Update, as Unity's script execution order had it */
+        Make("CardboardAxis", controller.transform).AddComponent<CardboardControl>();
         return player;
     }
 
