@@ -13,6 +13,7 @@ public class Cardboard : MonoBehaviour
     {
         get
         {
+            if (sdk == null) sdk = FindObjectOfType<Cardboard>();
             if (sdk == null) sdk = new GameObject("Cardboard").AddComponent<Cardboard>();
             return sdk;
         }
