@@ -119,8 +119,11 @@ public class StoryTests : Play
     void Trailer()
     {
         Main();
+        int mark = Mark;
         APIGateway.UnityStartScene(2);
         Run("wait 0.1");
+        Assert.IsType<IODefaultVoid>(InteractiveObject.getCio());
+        Assert.DoesNotContain("IO without collider", Since(mark));
     }
 
     [Fact]

@@ -75,9 +75,9 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
-        public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
+        internal Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 
-        public Vector3 InverseTransformPoint(Vector3 p)
+        internal Vector3 InverseTransformPoint(Vector3 p)
         {
             return Vector3.Divide(Quaternion.Inverse(rotation) * (p - position), lossyScale);
         }
