@@ -101,9 +101,9 @@ namespace UnityEngine
                     routines.Remove(r);
             }
             Each("LateUpdate");
-            foreach (var o in doomed.ToArray())
-                DestroyImmediate(o);
+            var gone = doomed.ToArray();
             doomed.Clear();
+            foreach (var o in gone) Object.DestroyImmediate(o);
             if (pendingScene >= 0) LoadScene(pendingScene);
         }
 
@@ -301,7 +301,5 @@ namespace UnityEngine
             c.gameObject.components.Remove(c);
             if (c is MonoBehaviour s) scripts.Remove(s);
         }
-
-        static void DestroyImmediate(Object o) { Object.DestroyImmediate(o); }
     }
 }

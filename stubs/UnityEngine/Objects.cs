@@ -115,7 +115,7 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>()
         {
-            if (!activeInHierarchy && !template) return default(T);
+            if (!activeInHierarchy) return default(T);
             T found = GetComponent<T>();
             for (int i = 0; found == null && i < transform.childCount; i++)
                 found = transform.GetChild(i).gameObject.GetComponentInChildren<T>();
