@@ -14,7 +14,15 @@ public class SceneTests : Play
     public void RandomTriggersCullDistancesAndOneShotSoundsThatGoAfterTheirClip()
     {
         Main();
-        Assert.Contains("turn", GameObject.Find("Zeppelin").GetComponent<Animator>().triggers);
+        GameObject zeppelin = GameObject.Find("Zeppelin");
+        Animator animator = zeppelin.GetComponent<Animator>();
+        zeppelin.GetComponent<RandomTrigger>().chance = 0;
+        animator.triggers.Clear();
+        Run("wait 2");
+        Assert.Empty(animator.triggers);
+        zeppelin.GetComponent<RandomTrigger>().chance = 1;
+        Run("wait 1.1");
+        Assert.Contains("turn", animator.triggers);
         Assert.Equal(800f, Camera.main.layerCullDistances[9]);
         GameObject bip = APIGateway.UnityGetInstance("MenuBipAudio");
         Run("wait 0.25");
