@@ -73,7 +73,8 @@ public static class Scenes
     }
 
     /* what scenes 1 to 3 share: settings, music, controller, player and camera, fader, ICube,
-     * dialog, menu icon, fast-access bar, dimmer and a high quality only animation */
+     * menu icon, dimmer and a high quality only animation; the dialog and the fast-access bar,
+     * whose inventory sends a dialog, where the scene has a dialog */
     static GameObject Rig<TDefault>(bool dialog) where TDefault : IODefault
     {
         Make("GameSettings").AddComponent<GameSettings>();
@@ -116,15 +117,18 @@ public static class Scenes
             Label("TextZone", cam.transform, string.Empty, 0, -0.3f, 1).AddComponent<TextControlTimed>();
         }
         Looked<IOMenu>("MenuIcon", null, 0, 0, 0, 0.15f);
-        var fab = Make("FastAccessBar");
-        fab.AddComponent<Animator>();
-        fab.AddComponent<FastAccessBarControl>();
-        Looked<IOFAB>("Icon", fab.transform, 0, 0, 0, 0.12f);
-        Looked<IOFABL>("TurnLeft", fab.transform, 0.3f, 0, 0, 0.12f);
-        Looked<IOFABR>("TurnRight", fab.transform, -0.3f, 0, 0, 0.12f);
-        Looked<IOFABMenu>("Menu", fab.transform, 0.2f, -0.25f, 0, 0.12f);
-        Looked<IOFABInventory>("Inventory", fab.transform, 0, -0.25f, 0, 0.12f);
-        Looked<IOFABRecenter>("Recenter", fab.transform, -0.2f, -0.25f, 0, 0.12f);
+        if (dialog)
+        {
+            var fab = Make("FastAccessBar");
+            fab.AddComponent<Animator>();
+            fab.AddComponent<FastAccessBarControl>();
+            Looked<IOFAB>("Icon", fab.transform, 0, 0, 0, 0.12f);
+            Looked<IOFABL>("TurnLeft", fab.transform, 0.3f, 0, 0, 0.12f);
+            Looked<IOFABR>("TurnRight", fab.transform, -0.3f, 0, 0, 0.12f);
+            Looked<IOFABMenu>("Menu", fab.transform, 0.2f, -0.25f, 0, 0.12f);
+            Looked<IOFABInventory>("Inventory", fab.transform, 0, -0.25f, 0, 0.12f);
+            Looked<IOFABRecenter>("Recenter", fab.transform, -0.2f, -0.25f, 0, 0.12f);
+        }
         var clouds = Make("Clouds", null, 0, 60, 0);
         clouds.AddComponent<Animator>();
         clouds.AddComponent<HighQualityOnly>();

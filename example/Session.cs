@@ -9,7 +9,6 @@ using UnityEngine.UI;
 
 public class Session
 {
-    const float FrameTime = 1f / 60;
     bool quitShown;
 
     public Session()
@@ -30,8 +29,9 @@ public class Session
             {
                 case "": break;
                 case "wait":
-                    for (int i = (int)Math.Round(Number(w[1]) * 60); i > 0 && !Engine.HasQuit; i--)
-                        Engine.Frame(FrameTime);
+                    float fps = w.Length > 2 ? Number(w[2]) : 60;
+                    for (int i = (int)Math.Round(Number(w[1]) * fps); i > 0 && !Engine.HasQuit; i--)
+                        Engine.Frame(1 / fps);
                     break;
                 case "head": Cardboard.SetHeadPose(Number(w[1]), Number(w[2]), Number(w[3])); break;
                 case "magnet": Cardboard.PullMagnet(); break;
@@ -91,10 +91,13 @@ public class Session
             Show(g, g.name);
     }
 
-    /* an active object with an enabled renderer or UI text: its path, then its text or sprite */
+    /* an active object with an enabled renderer or UI text: its path, then its text or sprite;
+     * playing particles; an enabled animator with its true bools and last trigger */
     static void Show(GameObject g, string path)
     {
         if (!g.activeInHierarchy) return;
+        var particles = g.GetComponent<ParticleSystem>();
+        var animator = g.GetComponent<Animator>();
         var r = g.GetComponent<Renderer>();
         var ui = g.GetComponent<Text>();
         var tm = g.GetComponent<TextMesh>();
@@ -103,6 +106,10 @@ public class Session
             Console.WriteLine(path + ": " + ui.text.Replace("\n", "\\n"));
         else if (r != null && r.enabled && !(tm != null && tm.color.a == 0))
             Console.WriteLine(tm != null ? path + ": " + tm.text.Replace("\n", "\\n") : sprite != null ? path + ": " + sprite.name : path);
+        if (particles != null && particles.isPlaying)
+            Console.WriteLine(path + ": particles");
+        if (animator != null && animator.enabled)
+            Console.WriteLine(path + ": animator" + string.Concat(animator.trueBools.Concat(animator.triggers.TakeLast(1)).Select(n => " " + n)));
         for (int i = 0; i < g.transform.childCount; i++)
         {
             GameObject child = g.transform.GetChild(i).gameObject;

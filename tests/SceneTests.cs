@@ -7,7 +7,8 @@ public class SceneTests : Play
     public void TheFpsTextShowsTheFrameRate()
     {
         Main();
-        Assert.Contains("Player/Camera/FPS: 60 FPS", Show());
+        Run("wait 3 30");
+        Assert.Contains("Player/Camera/FPS: 30 FPS", Show());
     }
 
     [Fact]

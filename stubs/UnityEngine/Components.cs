@@ -92,6 +92,7 @@ namespace UnityEngine
         public void SetTrigger(string name) { triggers.Add(name); }
         public void SetBool(string name, bool value) { bools[name] = value; }
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool b) && b; }
+        public IEnumerable<string> trueBools { get { return bools.Where(b => b.Value).Select(b => b.Key); } }
     }
 
     public sealed class Animation : Behaviour
@@ -115,11 +116,20 @@ namespace UnityEngine
 
     public sealed class AudioSource : Behaviour
     {
+        float samples, since;
+
         public AudioClip clip { get; set; }
         public bool isPlaying { get; private set; }
-        public int timeSamples { get; set; }
-        public void Play() { isPlaying = clip != null; }
-        public void Pause() { isPlaying = false; }
+
+        /* while playing, the position goes on with game time at the clip's frequency */
+        public int timeSamples
+        {
+            get { return (int)(samples + (isPlaying ? (Time.time - since) * clip.frequency : 0)); }
+            set { samples = value; since = Time.time; }
+        }
+
+        public void Play() { samples = timeSamples; since = Time.time; isPlaying = clip != null; }
+        public void Pause() { samples = timeSamples; isPlaying = false; }
     }
 
     public sealed class ParticleSystem : Component

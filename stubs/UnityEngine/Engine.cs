@@ -41,7 +41,8 @@ namespace UnityEngine
 
         /* where PlayerPrefs are kept */
         public static string PrefsFile { get; set; } = Path.Combine(
-            Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "WhisperingEons", "prefs.txt");
+            Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify),
+            "WhisperingEons", "prefs.txt");
 
         public static bool HasQuit { get; internal set; }
 
