@@ -102,6 +102,9 @@ public class MenuTests : Play
         Assert.Equal(1, Pref("PrefControlledBehaviour_dimmer"));
         Choose("Dim light");
         Assert.Equal(-1, Pref("PrefControlledBehaviour_dimmer"));
+        APIGateway.UnityStartScene(3);
+        Run("wait 0.1");
+        Assert.DoesNotContain("MissingReferenceException", log.ToString());
     }
 
     [Fact]

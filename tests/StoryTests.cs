@@ -15,7 +15,8 @@ public class StoryTests : Play
         Assert.True(DialogControl.sendDialog(new Dialog(new SentenceGeneric[] {
             new SentenceText(CHAR.EDEN, MOOD.SAD, 1, "Hi Ryan"),
             new SentenceGeneric(0.5f, () => called = true),
-            new SentenceText(MOOD.SMILE, 1, "Bye") })));
+            new SentenceText(MOOD.SMILE, 1, "Bye"),
+            new SentenceGeneric(0.1f) })));
         Assert.False(DialogControl.sendDialog(new Dialog(new SentenceGeneric[0])));
         Run("wait 0.1");
         Assert.Contains("Player/Camera/CharSprite: eden_sad", Show());
@@ -32,6 +33,7 @@ public class StoryTests : Play
         Assert.Contains("Player/Camera/CharSpriteSelf: self_smile", Show());
         Run("wait 1.2");
         Assert.False(DialogControl.hasDialog());
+        Assert.DoesNotContain("NullReferenceException", log.ToString());
         Assert.True(Controller.getPosition().x > 0);
         Controller.halt();
     }

@@ -146,12 +146,24 @@ namespace UnityEngine
         public string tag { get { return go.tag; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
+        public T[] GetComponents<T>() { return go.components.OfType<T>().ToArray(); }
         public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
     {
-        public bool enabled { get; set; } = true;
+        bool on = true;
+
+        /* a destroyed behaviour can't be switched */
+        public bool enabled
+        {
+            get { return on; }
+            set
+            {
+                if (dead) throw new MissingReferenceException("The " + GetType().Name + " of " + go.name + " has been destroyed");
+                on = value;
+            }
+        }
         public bool isActiveAndEnabled { get { return enabled && go.activeInHierarchy && !dead; } }
     }
 
@@ -170,6 +182,11 @@ namespace UnityEngine
     }
 
     public sealed class Coroutine { }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute

@@ -111,7 +111,7 @@ public class Controller : MonoBehaviour
 				onsbtn_l=false;
 				lasttilt=UTILS.getMS();
 				InteractiveObject.leftTrig();
-			}			
+			}else
 			if (onsbtn_r){
 				trig=true;
 				onsbtn_r=false;
@@ -257,7 +257,8 @@ public class Controller : MonoBehaviour
 	/* move the camera to given gameobject */
 	public static bool moveCamera (string transform)
 	{
-		return moveCamera (GameObject.Find (transform).transform);
+		GameObject g = GameObject.Find (transform);
+		return moveCamera (g == null ? null : g.transform);
 	}
 	
 	public static bool moveCamera (Transform t)

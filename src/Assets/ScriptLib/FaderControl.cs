@@ -58,8 +58,8 @@ public class FaderControl : MonoBehaviour
 	{
 		yield return new WaitForSeconds (_l/_s);
 		Debug.Log ("onFadeOutOver");			
-		trigger ();
 		this.fading=false;
+		trigger ();
 	}
 
 
@@ -165,8 +165,9 @@ public class FaderControl : MonoBehaviour
 	private void trigger ()
 	{
 		if (_c!=null) {
-			_c.trigger();
+			Callable c=_c;
 			_c=null;
+			c.trigger();
 		}
 	}
 

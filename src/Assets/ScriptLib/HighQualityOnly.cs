@@ -11,10 +11,19 @@ public class HighQualityOnly : MonoBehaviour
 
 	void Awake() {
 		if (component == null) {
-			component = GetComponent<Behaviour>();
+			foreach (Behaviour b in GetComponents<Behaviour>()) {
+				if (b != this) {
+					component = b;
+					break;
+				}
+			}
 		}
 
 		GameSettings.Handlers+= new GameSettings.SettingsEventHandler(onSettingChange);
+	}
+
+	void OnDestroy() {
+		GameSettings.Handlers-= new GameSettings.SettingsEventHandler(onSettingChange);
 	}
 
 	void Start(){

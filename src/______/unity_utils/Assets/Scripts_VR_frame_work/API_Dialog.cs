@@ -140,7 +140,8 @@ public class DialogControl : InteractiveObject
                         charspriteself.enabled = false;
                         bgsprite.enabled = false;
                         tc.disable();
-                        s.Call();
+                        if (s.Call != null)
+                            s.Call();
                         who = null;
                     }
                 }
