@@ -44,11 +44,11 @@ public class CardboardControl : MonoBehaviour
 		}
 		updated = true;
 		
-		APIGateway.CardbboardUpdateState();
-		transform.localRotation = APIGateway.CardbboardRotation();
+		APIGateway.CardboardUpdateState();
+		transform.localRotation = APIGateway.CardboardRotation();
 		if(trackHeadPosition)
 		{								
-			transform.localPosition = APIGateway.CardbboardPosition();
+			transform.localPosition = APIGateway.CardboardPosition();
 		}
 		Controller.triggerUpdate();
 	}

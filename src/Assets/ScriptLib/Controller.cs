@@ -7,7 +7,7 @@ public class Controller : MonoBehaviour
 	public string augmentedPlayerRoot = "AugmentedPlayer";
 	public Vector3 cameraOffset = new Vector3(0, 1.8f, 0);
 	
-	private static Vector3 camero_offset;
+	private static Vector3 camera_offset;
 
 	/* Flick Sensitivity Control */
 	private static int sampdelay=60;
@@ -23,7 +23,7 @@ public class Controller : MonoBehaviour
 
 
 	private static Transform unityaxis;
-	private static Transform cardbboardaxis;
+	private static Transform cardboardaxis;
 	
 	private static Transform head;
 
@@ -126,8 +126,8 @@ public class Controller : MonoBehaviour
 			this.ms=UTILS.getMS();
 		
 			long ttilt=UTILS.getMS()-lastnottilt;
-			bool longenought = ttilt>tiltlatency;
-			bool okenough = !longenought && ttilt>tiltlatencymin;
+			bool longenough = ttilt>tiltlatency;
+			bool okenough = !longenough && ttilt>tiltlatencymin;
 
 			if (untilt) {
 				if (preltilt || prertilt){
@@ -140,7 +140,7 @@ public class Controller : MonoBehaviour
 			}
 			
 			if (preltilt || prertilt){
-				if (longenought) { preltilt=false;prertilt=false;}
+				if (longenough) { preltilt=false;prertilt=false;}
 			}
 			
 			/* head position */
@@ -199,8 +199,8 @@ public class Controller : MonoBehaviour
 
 		/* axis */
 		unityaxis = this.transform.FindChild ("UnityAxis");
-		cardbboardaxis = this.transform.FindChild ("CardboardAxis");
-		camero_offset = this.cameraOffset;
+		cardboardaxis = this.transform.FindChild ("CardboardAxis");
+		camera_offset = this.cameraOffset;
 
 		InteractiveObject.setDefaultIO (this.GetComponent<IODefault> ());
 		if (Controller.trace){
@@ -255,9 +255,9 @@ public class Controller : MonoBehaviour
 	
 
 	/* move the camera to given gameobject */
-	public static bool moveCamera (string transform)
+	public static bool moveCamera (string name)
 	{
-		GameObject g = GameObject.Find (transform);
+		GameObject g = GameObject.Find (name);
 		return moveCamera (g == null ? null : g.transform);
 	}
 	
@@ -281,7 +281,7 @@ public class Controller : MonoBehaviour
 	{
 		getCameraTransform ().SetParent (getPlayerTransform ());
 		getCameraTransform ().localRotation = Quaternion.identity;
-		getCameraTransform ().localPosition = camero_offset;
+		getCameraTransform ().localPosition = camera_offset;
 	}
 	
 	public static void lockAvatar (bool b)
@@ -377,25 +377,25 @@ public class Controller : MonoBehaviour
 	
 	public static float getAzimuth ()
 	{
-		return Controller.unityaxis.rotation.eulerAngles.y + Controller.cardbboardaxis.eulerAngles.y;
+		return Controller.unityaxis.rotation.eulerAngles.y + Controller.cardboardaxis.eulerAngles.y;
 	}
 
 	public static float getElevation ()
 	{
-		return Controller.unityaxis.rotation.eulerAngles.x + Controller.cardbboardaxis.eulerAngles.x;
+		return Controller.unityaxis.rotation.eulerAngles.x + Controller.cardboardaxis.eulerAngles.x;
 	}
 
 	public static float getTilt ()
 	{
-		return Controller.unityaxis.rotation.eulerAngles.z + Controller.cardbboardaxis.eulerAngles.z;
+		return Controller.unityaxis.rotation.eulerAngles.z + Controller.cardboardaxis.eulerAngles.z;
 	}
 
 	public static Vector3 getHeadPosition ()
 	{
 		if (isCameraOnHead()){
-			return Controller.cardbboardaxis.transform.position + camero_offset;
+			return Controller.cardboardaxis.transform.position + camera_offset;
 		}else{
-			return Controller.cardbboardaxis.transform.position;
+			return Controller.cardboardaxis.transform.position;
 		}
 	}
 

@@ -16,11 +16,11 @@ public class Control02 : MonoBehaviour {
 
 		yield return new WaitForSeconds(2);
 
-		StartD ();
+		startDialog ();
 
 	} 
 
-	void StartD() { 
+	void startDialog() { 
 
 		DialogControl.sendDialog ( new Dialog( new SentenceGeneric[] { 
 

@@ -7,12 +7,12 @@ public class FPSTextUpdate : MonoBehaviour {
 
 	void Start () {
 		tm = GetComponent<TextMesh> ();
-		StartCoroutine (u ());
+		StartCoroutine (updateText ());
 	}
 
-	IEnumerator u() {
+	IEnumerator updateText() {
 		yield return new WaitForSeconds (0.6f);
 		tm.text = FPSCalc.fps;
-		StartCoroutine (u ());
+		StartCoroutine (updateText ());
 	}
 }

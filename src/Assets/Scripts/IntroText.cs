@@ -10,7 +10,7 @@ public class IntroText : MonoBehaviour {
 		initpos = transform.position;
 	}
 
-	private string cTime() {
+	private string timeOfDay() {
 
 		if (System.DateTime.Now.Hour <= 4 ) {
 			return "Night";
@@ -34,7 +34,7 @@ public class IntroText : MonoBehaviour {
 	public void d(string text) {
 
 		if (text.Contains ("::1")) {
-			text = text.Replace ("::1", cTime ());
+			text = text.Replace ("::1", timeOfDay ());
 		}
 	
 		t.display (text);

@@ -59,7 +59,7 @@ public class PositionControl : MonoBehaviour {
 		return pos;
 	}
 
-	private void initTerain() {
+	private void initTerrain() {
 		if (terr != null) {
 			return;
 		}
@@ -167,7 +167,7 @@ public class PositionControl : MonoBehaviour {
 		}
 
 		if (terr == null) {
-			initTerain ();
+			initTerrain ();
 		}
 		if (terr == null) {
 			Debug.Log ("No terr");

@@ -96,7 +96,7 @@ public class APIGateway
         return Cardboard.SDK.VRModeEnabled;
     }
 
-    public static void CardboardFixtDrift(bool b)
+    public static void CardboardFixDrift(bool b)
     {
         Cardboard.SDK.AutoDriftCorrection = b;
     }
@@ -137,17 +137,17 @@ public class APIGateway
         Cardboard.SDK.Recenter();
     }
 
-    public static void CardbboardUpdateState()
+    public static void CardboardUpdateState()
     {
         Cardboard.SDK.UpdateState();
     }
 
-    public static Quaternion CardbboardRotation()
+    public static Quaternion CardboardRotation()
     {
         return Cardboard.SDK.HeadPose.Orientation;
     }
 
-    public static Vector3 CardbboardPosition()
+    public static Vector3 CardboardPosition()
     {
         return Cardboard.SDK.HeadPose.Position;
     }

@@ -22,7 +22,7 @@ public class GameSettings : MonoBehaviour
     const string NO_FIXDRIFT_KEY = "nofixdrift";
     const string NO_STEREO_KEY = "nostereo";
     const string NO_DISTCORR_KEY = "nodistcorrection";
-    const string FLIC_SENS_KEY = "flicksensitivity";
+    const string FLICK_SENS_KEY = "flicksensitivity";
     const string GFXQUAL_KEY = "qualitysetting";
     const string STARTC_KEY = "startcount";
 
@@ -53,7 +53,7 @@ public class GameSettings : MonoBehaviour
             
             APIGateway.CardboardInit();
             APIGateway.CardboardVREnabled(isStereoRender());
-            APIGateway.CardboardFixtDrift(isFixDrift());
+            APIGateway.CardboardFixDrift(isFixDrift());
             APIGateway.CardboardDistCorrection(isDistCorrection());
         }
         
@@ -116,7 +116,7 @@ public class GameSettings : MonoBehaviour
     {
         bool b = !isFixDrift();
         setFixDrift(b);
-        APIGateway.CardboardFixtDrift(b);
+        APIGateway.CardboardFixDrift(b);
 
     }
 
@@ -222,7 +222,7 @@ public class GameSettings : MonoBehaviour
     public static Controller.FLICK_SENS getFlickSensitivity()
     {
         Controller.FLICK_SENS fs = Controller.FLICK_SENS.MED;
-        switch (PlayerPrefs.GetInt(FLIC_SENS_KEY))
+        switch (PlayerPrefs.GetInt(FLICK_SENS_KEY))
         {
             case -2:
                 fs = Controller.FLICK_SENS.VLOW;
@@ -240,7 +240,7 @@ public class GameSettings : MonoBehaviour
     public static void setFlickSensitivity(Controller.FLICK_SENS sens)
     {
         Controller.setFlickSensitivity(sens);
-        PlayerPrefs.SetInt(FLIC_SENS_KEY, (int)sens);
+        PlayerPrefs.SetInt(FLICK_SENS_KEY, (int)sens);
         PlayerPrefs.Save();
     }
 
