@@ -70,7 +70,7 @@ public class PositionControl : MonoBehaviour {
 			tz = terr.terrainData.size.z;
 			tx = terr.terrainData.size.x;
 			Debug.Log ("Terrain found: " + terr.name + "(" + tw + "," + th + ") " + tx);
-			heights = terr.terrainData.GetHeights (0, 0, (int)tw, (int)th);
+			heights = terr.terrainData.GetHeights (0, 0, tw, th);
 			pterr = terr;
 		}
 	}
@@ -91,16 +91,16 @@ public class PositionControl : MonoBehaviour {
 		// Flymode: old tilt!
 		if (flymode) {
 
-			x = Mathf.FloorToInt ((Controller.getPosition ().x + 5.1f) / tx * th) + (int)th / 2;
+			x = Mathf.FloorToInt ((Controller.getPosition ().x + 5.1f) / tx * th) + th / 2;
 			py = -((Controller.getElevation () + 180) % 360 - 180); // doh!
 			px = (Controller.getAzimuth () + 180) % 360 - 180;
 
 			py += 10.0f;
 
 			// trim x axis so we dont go too far
-			if (x < (int)th / 2 - 24) {
+			if (x < th / 2 - 24) {
 				ax = 0.5f;
-			} else if (x > (int)th / 2 + 24) {
+			} else if (x > th / 2 + 24) {
 				ax = -0.5f;
 			} else {
 				ax = Mathf.Abs (px) > DEADZONE ? px > 0 ? 1.0f : -16.0f : 0.0f;
@@ -200,7 +200,7 @@ public class PositionControl : MonoBehaviour {
 
 
 		// Ground detection
-		inair = transform.position.y > h ? true : false;
+		inair = transform.position.y > h;
 		if (!inair) {
 			ph = transform.position.y;
 			if (Mathf.Abs (ph-h) > 0.05) {

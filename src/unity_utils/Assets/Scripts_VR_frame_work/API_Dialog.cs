@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Type = System.Type;
 
 public sealed class CHAR
 {

@@ -41,7 +41,6 @@ public class SentenceText: SentenceGeneric {
 	public SentenceText( float d, string s ) {
 		duration = d;
 		str = s;
-		duration = d;
 	}
 	
 	public SentenceText( CHAR c, string s ) {
@@ -58,5 +57,5 @@ public class SentenceText: SentenceGeneric {
 	private static int AUTOLENC = 80;
 	private static float AUTOLENP = 0.666F;
 	private float _auto( string s ) { return s.Length*AUTOLENC/1000F + AUTOLENP; }
-	private float auto( string s ) { float ret = s.Split( ' ' ).Length*250/1000F + AUTOLENP; return ret; }
+	private float auto( string s ) { return s.Split( ' ' ).Length*250/1000F + AUTOLENP; }
 }
