@@ -15,7 +15,7 @@ public class PrefControlledRenderer : MonoBehaviour
 
 	public void enable(bool b)
 	{
-		GameSettings.setProperty("PrefControlledBehaviour_"+key,(BOOL3)(b?1:-1));
+		GameSettings.setProperty("PrefControlledBehaviour_"+key,b?BOOL3.YES:BOOL3.NO);
 		component.enabled=b;
 	}
 

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using Type = System.Type;
 
 public class IOCustom : InteractiveObject
 {
@@ -154,7 +153,7 @@ public class IOMenu : SimpleInteractiveObject
     public override void ioStart()
     {
         setStareTilt(true);
-        setStareTime(666);
+        setStareTime(MED_STARE_TIME);
         r = GetComponent<Renderer>();
         transform.SetParent(Controller.getCameraParent());
         transform.localPosition = Controller.getCameraTransform().localPosition + v;

@@ -222,15 +222,15 @@ public class GameSettings : MonoBehaviour
     public static Controller.FLICK_SENS getFlickSensitivity()
     {
         Controller.FLICK_SENS fs = Controller.FLICK_SENS.MED;
-        switch (PlayerPrefs.GetInt(FLICK_SENS_KEY))
+        switch ((Controller.FLICK_SENS)PlayerPrefs.GetInt(FLICK_SENS_KEY))
         {
-            case -2:
+            case Controller.FLICK_SENS.VLOW:
                 fs = Controller.FLICK_SENS.VLOW;
                 break;
-            case -1:
+            case Controller.FLICK_SENS.LOW:
                 fs = Controller.FLICK_SENS.LOW;
                 break;
-            case 1:
+            case Controller.FLICK_SENS.HIGH:
                 fs = Controller.FLICK_SENS.HIGH;
                 break;
         }
